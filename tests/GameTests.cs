@@ -10,12 +10,12 @@ public class GameTests
 {
     static readonly string[] Kinds = { "Food_Capsule(Clone)", "Food_Cube(Clone)", "Food_Spare(Clone)" };
 
-    static string Begin()
+    static void Begin()
     {
         ItemDBManager.foodNumber = 0;
         ItemDBManager.timer = 0;
         SceneManager.LoadScene("SampleScene");
-        return Play.Step("");
+        Play.Step("");
     }
 
     static GameObject[] Foods() => Engine.objects.Where(g => g.tag == "Food").ToArray();
