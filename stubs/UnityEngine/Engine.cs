@@ -47,7 +47,7 @@ namespace UnityEngine
             foreach (var b in Live<MonoBehaviour>()) b.Send("Update");
             foreach (var g in doomed)
             {
-                g.transform.parent?.children.Remove(g.transform);
+                g.transform.parent = null;
                 Kill(g);
             }
             doomed.Clear();
