@@ -23,6 +23,9 @@ public class ItemDBManager : MonoBehaviour
         else
         {
             Instance = this;
+            // Statics survive scene reloads, and the old scene's food went with it.
+            foodNumber = 0;
+            timer = 0;
         }
     }
 

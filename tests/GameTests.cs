@@ -12,8 +12,6 @@ public class GameTests
 
     static void Begin()
     {
-        ItemDBManager.foodNumber = 0;
-        ItemDBManager.timer = 0;
         SceneManager.LoadScene("SampleScene");
         Play.Step("");
     }
@@ -117,7 +115,9 @@ public class GameTests
     {
         HitWall();
         SnakePick.snakebody_number = SnakePick.snakebody_nownumber = 2;
-        Assert.StartsWith("SampleScene: Snake 0,0 Body 0,-1", Play.Step("GameOver"));
+        var line = Play.Step("GameOver");
+        Assert.StartsWith("SampleScene: Snake 0,0 Body 0,-1", line);
+        Assert.Contains("(Clone)", line);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, SnakePick.snakebody_number + SnakePick.snakebody_nownumber);
 
