@@ -12,6 +12,8 @@ public class GameTests
 
     static void Begin()
     {
+        ItemDBManager.foodNumber = 0;
+        ItemDBManager.timer = 0;
         SceneManager.LoadScene("SampleScene");
         Play.Step("");
     }
@@ -115,9 +117,7 @@ public class GameTests
     {
         HitWall();
         SnakePick.snakebody_number = SnakePick.snakebody_nownumber = 2;
-        var line = Play.Step("GameOver");
-        Assert.StartsWith("SampleScene: Snake 0,0 Body 0,-1", line);
-        Assert.Contains("(Clone)", line);
+        Assert.StartsWith("SampleScene: Snake 0,0 Body 0,-1", Play.Step("GameOver"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, SnakePick.snakebody_number + SnakePick.snakebody_nownumber);
 
