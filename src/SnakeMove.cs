@@ -68,8 +68,8 @@ public class SnakeMove : MonoBehaviour
         // With threshold 0, a step is taken every frame once timer becomes positive.
         if (timer > threshold)
         {
-            Vector3 temp = transform.position; // snake positon
-            snake.SetDestination(temp + direction);
+            Vector3 headPosition = transform.position;
+            snake.SetDestination(headPosition + direction);
             timer = 0;
 
             // Goes back to front so each child targets where the one ahead is before it receives a
@@ -80,7 +80,7 @@ public class SnakeMove : MonoBehaviour
             }
 
             // The first child follows the position the head held before this step.
-            transform.GetChild(0).GetComponent<NavMeshAgent>().SetDestination(temp);
+            transform.GetChild(0).GetComponent<NavMeshAgent>().SetDestination(headPosition);
         }
         timer += Time.deltaTime;
         transform.rotation = Quaternion.identity; // 시작할 때 typhoon의 방향이 랜덤이어서 typhoon의 방향은 0으로 맞춤
