@@ -51,9 +51,9 @@ public class SnakePick : MonoBehaviour
         {
             for (int i = snakebody_nownumber; i < snakebody_number; i++)
             {
-                GameObject snake = Instantiate(SnakeMove.Instance.snakebody, transform);
+                GameObject body = Instantiate(SnakeMove.Instance.snakebody, transform);
                 // New parts spawn at the current last child's x and z, at the parent's height.
-                snake.transform.position = new Vector3(transform.GetChild(snakebody_nownumber).position.x, transform.position.y, transform.GetChild(snakebody_nownumber).position.z);
+                body.transform.position = new Vector3(transform.GetChild(snakebody_nownumber).position.x, transform.position.y, transform.GetChild(snakebody_nownumber).position.z);
             }
             snakebody_nownumber = snakebody_number;
             return;
