@@ -64,8 +64,7 @@ public class ItemDBManager : MonoBehaviour
     {
         // An empty itemlist gives Range(0, 0) = 0 and indexing throws.
         int itemIndex = Random.Range(0, itemSODB.itemlist.Count);
-        ItemSO itemSO = itemSODB.itemlist[itemIndex];
-        return itemSO;
+        return itemSODB.itemlist[itemIndex];
     }
 
     private void SpawnFood()
